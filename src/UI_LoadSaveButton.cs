@@ -14,7 +14,7 @@ public class UI_LoadSaveButton : MonoBehaviour
 
     public void LoadSaveButtonClicked()
     {
-
+        SaveData.LoadEverything();
     }
 
 }

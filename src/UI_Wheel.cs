@@ -7,7 +7,7 @@ using System.Linq;
 
 
 
-public class UI_Wheel : MonoBehaviour, IPointerDownHandler {
+public class UI_Wheel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
     public Button wheelBase;
     public Vector3 delta = Vector3.zero;
     Vector3 lastPos = Vector3.zero;
