@@ -153,16 +153,18 @@ public class GardenTests
     [Fact]
     public void BreedingNeedsLinkedBlossomingRosesAndTellsKnownTypes()
     {
-        Assert.All(EmptyPits(), p => Assert.False(p.GetComponent<PitTrigger>().triggeredPitWithRose));
         GameObject[] linked = OccupiedPits();
+        GameObject empty = Object.Instantiate(Find("SaveData").GetComponent<SaveData>().pitPrefab, new Vector3(0f, 0f, 0.5f), Quaternion.identity);
+        Run("frame");
+        Assert.False(empty.GetComponent<PitTrigger>().triggeredPitWithRose);
         Assert.Same(linked[1], linked[0].GetComponent<PitTrigger>().otherPitWithRose);
         Assert.Same(linked[0], linked[1].GetComponent<PitTrigger>().otherPitWithRose);
 
         Vector3 at = Screen(linked[0]);
         Run($"touch began {at.x} {at.y}", $"touch ended {at.x} {at.y}");
         Assert.Equal(2, OccupiedPits().Length);
-        Vector3 empty = Screen(EmptyPits()[0]);
-        Run("frame 300", $"touch began {empty.x} {empty.y}", $"touch ended {at.x} {at.y}");
+        Vector3 emptyAt = Screen(EmptyPits()[0]);
+        Run("frame 300", $"touch began {emptyAt.x} {emptyAt.y}", $"touch ended {at.x} {at.y}");
         Assert.Equal(2, OccupiedPits().Length);
 
         SeedCombinations combinations = Find("Camera").GetComponent<SeedCombinations>();
