@@ -95,7 +95,7 @@ public static class Program
     }
 
     /// <summary>The index-th active object of that name.</summary>
-    static GameObject Find(string name, int index)
+    public static GameObject Find(string name, int index)
     {
         return Host.Objects().Where(o => o.name == name).ElementAtOrDefault(index) ?? throw new ArgumentException("no active object " + name + " " + index);
     }

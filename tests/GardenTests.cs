@@ -32,7 +32,7 @@ public class GardenTests
         foreach (string line in lines) Program.Command(line);
     }
 
-    static GameObject Find(string name, int index = 0) => Host.Objects().Where(o => o.name == name).ElementAt(index);
+    static GameObject Find(string name, int index = 0) => Program.Find(name, index);
     static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
     static T Json<T>(string key) => JsonUtility.FromJson<T>(PlayerPrefs.GetString(key));
     static Vector3 Screen(GameObject obj) => Camera.main.WorldToScreenPoint(obj.transform.position);
