@@ -43,8 +43,8 @@ public class SeedCombinations : MonoBehaviour
     public AudioClip audioClipTriggerPits;
 
     /// <summary>
-    /// Armed when a touch begins and both linked roses are blossoming. Cleared after combining, or
-    /// when the touched pit has no linked rose.
+    /// Armed when a touch begins and both linked roses are blossoming. Cleared when a touch begins,
+    /// after combining, or when the touched pit has no linked rose.
     /// </summary>
     public bool rosesAreTriggering;
 
@@ -95,6 +95,9 @@ public class SeedCombinations : MonoBehaviour
         if (Input.touchCount == 1)
         {
             Touch FirstTouch = Input.GetTouch(0);
+
+            // A new touch drops whatever an earlier touch armed.
+            if (FirstTouch.phase == TouchPhase.Began) rosesAreTriggering = false;
 
             Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
             RaycastHit hit;
@@ -156,7 +159,7 @@ public class SeedCombinations : MonoBehaviour
     int RandomNumber(int seedA, int seedB)
     {
         // if seedA & seedB are the same, the output is the seed inputted
-        if (seedA == seedB) return seedA;
+        if (seedA == seedB) return result = seedA;
 
         // Saves the global Random state so the reseed below does not change randomness elsewhere;
         // the state is restored before returning.

@@ -54,6 +54,7 @@ public class UI_Menu : MonoBehaviour {
     public void MenuButtonClicked()
     {
         audioScritsObject.GetComponent<FabricCommunicatorAudio>().PlayAudioMenuButton();
+        StopAllCoroutines();
 
         if (menuUnfold == false)
         {
@@ -125,7 +126,7 @@ public class UI_Menu : MonoBehaviour {
             wheel.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
             rose.GetComponent<RectTransform>().localPosition = Vector2.Lerp(new Vector2(0, 130f), Vector2.zero, curvePercent);
             rose.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
-            roseDescription.GetComponent<RectTransform>().localPosition = Vector2.Lerp(new Vector2(0, -364.9f), Vector2.zero, curvePercent);
+            roseDescription.GetComponent<RectTransform>().localPosition = Vector2.Lerp(new Vector2(0, -320f), Vector2.zero, curvePercent);
             roseDescription.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
             lettersFrom.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
 

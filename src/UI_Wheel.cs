@@ -64,15 +64,15 @@ public class UI_Wheel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().localScale = new Vector3((screenHeight / 1000)*0.85f, (screenHeight / 1000) *0.85f, (screenHeight / 1000) * 0.85f);
             }
 
-            if (screenHeight > 1500f && screenHeight < 2000f) {
+            if (screenHeight > 1500f && screenHeight <= 2000f) {
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, (screenHeight) / 2.15f);
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().localScale = new Vector3((screenHeight / 1000) * 1.05f, (screenHeight / 1000) * 1.05f, (screenHeight / 1000) * 1.05f);
             }
-            if (screenHeight > 1000f && screenHeight < 1500f) {
+            if (screenHeight > 1000f && screenHeight <= 1500f) {
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, (screenHeight) / 1.5f);
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().localScale = new Vector3((screenHeight / 1000) * 1.5f, (screenHeight / 1000) * 1.5f, (screenHeight / 1000) * 1.5f);
             }
-            if (screenHeight < 1000f) {
+            if (screenHeight <= 1000f) {
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, (screenHeight) / 1f);
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().localScale = new Vector3((screenHeight / 1000) * 2.4f, (screenHeight / 1000) * 2.4f, (screenHeight / 1000) * 2.4f);
             }

@@ -164,7 +164,7 @@ public class GardenTests
         Run($"touch began {at.x} {at.y}", $"touch ended {at.x} {at.y}");
         Assert.Equal(2, OccupiedPits().Length);
         Vector3 emptyAt = Screen(EmptyPits()[0]);
-        Run("frame 300", $"touch began {emptyAt.x} {emptyAt.y}", $"touch ended {at.x} {at.y}");
+        Run("frame 300", $"touch began {at.x} {at.y}", "touch ended 540 1900", $"touch began {emptyAt.x} {emptyAt.y}", $"touch ended {at.x} {at.y}");
         Assert.Equal(2, OccupiedPits().Length);
 
         SeedCombinations combinations = Find("Camera").GetComponent<SeedCombinations>();

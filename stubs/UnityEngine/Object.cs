@@ -165,7 +165,12 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(routine);
+            Host.StartCoroutine(this, routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Host.StopCoroutines(this);
         }
 
         public static void print(object message)
