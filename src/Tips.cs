@@ -18,7 +18,7 @@ public class Tips : MonoBehaviour
     /// <summary>
     /// The tip strings; one is picked uniformly on each press.
     /// </summary>
-    string[] biomes = {"Drag a little seed to a pit to plant a rose.", "Drag two blossoming roses together to create a new seed.", "Double tap on objects to remove them.", "Pinch to zoom.", "All the discovered seeds can be found in the wheel, by tapping on the green circle."};
+    string[] tips = {"Drag a little seed to a pit to plant a rose.", "Drag two blossoming roses together to create a new seed.", "Double tap on objects to remove them.", "Pinch to zoom.", "All the discovered seeds can be found in the wheel, by tapping on the green circle."};
 
     Color fullText = Color.black;
     Color alphaText = new Color(0, 0, 0, 0);
@@ -44,7 +44,7 @@ public class Tips : MonoBehaviour
             transform.GetComponent<Text>().color = fullText;
             // Random.Range with int arguments excludes the upper bound, so indices 0..4 can all be
             // picked.
-            transform.GetComponent<Text>().text = biomes[Random.Range(0, biomes.Length)];
+            transform.GetComponent<Text>().text = tips[Random.Range(0, tips.Length)];
             // Resetting the timer restarts the 8-second display, even if a tip is already showing.
             timer = 0;
             startTimer = true;
