@@ -57,7 +57,7 @@ public class UI_Wheel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 
         for (int i = 0; i < 43; i++) {
 
-            GameObject degyree = Instantiate(degreePrefab, transform.position, Quaternion.Euler(transform.rotation.x, transform.rotation.y, (i * 8.37f))) as GameObject;
+            GameObject degyree = Instantiate(degreePrefab, transform.position, Quaternion.Euler(transform.rotation.x, transform.rotation.y, (i * 8.37f)));
             degyree.transform.parent = wheelBase.transform;
             if (screenHeight > 2000f) {
                 degyree.transform.GetChild(0).transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, (screenHeight) / 2.95f);
