@@ -130,7 +130,7 @@ public class UI_Menu : MonoBehaviour {
             roseDescription.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
             lettersFrom.GetComponent<RectTransform>().localScale = Vector3.Lerp(Vector3.one, Vector3.zero, curvePercent);
 
-            if (journeyWheel >= 0.4f)
+            if (journeyWheel >= durationWheel)
             {
                 StartCoroutine(closeMenu(openingMenuButtonSpeed));
             }
