@@ -1,5 +1,5 @@
 /*
- * The jobs of the garden, played through the example's scene 0 with the same commands a player
+ * What the garden does, played through the example's scene 0 with the same commands a player
  * types, and the rules they rest on. Each test starts a new scene with its own PlayerPrefs file.
  */
 using System;
