@@ -11,7 +11,7 @@ namespace UnityEngine
         public float fieldOfView = 60f;
 
         /// <summary>The camera of the first active object tagged MainCamera.</summary>
-        public static Camera main => Host.Objects().Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         float tanHalf => System.MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
         float aspect => (float)Screen.width / Screen.height;
